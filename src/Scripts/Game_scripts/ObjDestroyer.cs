@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ObjDestroyer : MonoBehaviour
+{
+    void OnTriggerEnter(Collider col)
+    {
+        Destroy(col.gameObject);
+    }
+}
