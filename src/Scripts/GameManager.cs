@@ -29,6 +29,7 @@ public class GameManager : MonoBehaviour
     {
         isGameOver = true;
         animation.gameObject.SetActive(true);
+        PlayGameoverAnimation();
     }
 
     public void RestartScene()
