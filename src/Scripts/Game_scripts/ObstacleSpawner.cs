@@ -34,11 +34,11 @@ public class ObstacleSpawner : MonoBehaviour
 
     void SpawnObstacles()
     {
-        StartCoroutine(enumerator());
+        StartCoroutine(SpawnWave());
         gameManager.AddSpawnCycle();
     }
 
-    IEnumerator enumerator()
+    IEnumerator SpawnWave()
     {
         int randomNumber = Random.Range(0, 5);
         for (int i = 0; i < 5; i++)
