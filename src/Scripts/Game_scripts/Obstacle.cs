@@ -25,7 +25,7 @@ public class Obstacle : MonoBehaviour
 
         rb.velocity = new Vector3(0, 0, -gM.obstacleVelocity);
 
-        if (transform.position.z < -20)
+        if (transform.position.z < zGoal)
             Destroy(gameObject);
     }
 }
